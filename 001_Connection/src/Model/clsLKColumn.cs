@@ -1,0 +1,6 @@
+namespace Connection.Model
+{
+    class clsLKColumn : clsLKBase
+    {
+    }
+}
