@@ -38,7 +38,7 @@ namespace Connection.Controller
             Serilog.Log.Debug("WCINAR {@WCINAR} created.", WCINAR);
         }
 
-        private string GetVolumeSerial()
+        internal static string GetVolumeSerial()
         {
             UInt32 SerNum = 0;
             UInt32 MaxCompLen = 0;

@@ -10,6 +10,7 @@ using System.Text;
 using System.Data.SqlTypes;
 using SharpConfig;
 using System.Security.Principal;
+using Serilog;
 using Serilog.Events;
 
 namespace Connection.Utils
@@ -334,6 +335,7 @@ namespace Connection.Utils
         internal static bool SaveSettings(string strLicenseNumber, string strFileName = "Config.cfg")
         {
             bool blnReturn = false;
+            _LisansNumber = strLicenseNumber;
 
             using (XmlTextWriter xmlDocument = new XmlTextWriter(strFileName, System.Text.Encoding.UTF8))
             {
@@ -537,7 +539,7 @@ namespace Connection.Utils
             return Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount).TrimEnd("\0".ToCharArray());
         }
 
-        private static string Encrypt(string plainText)
+        internal static string Encrypt(string plainText)
         {
             var plainTextBytes = Encoding.UTF8.GetBytes(plainText);
             byte[] keyBytes = new Rfc2898DeriveBytes(PasswordHash, Encoding.ASCII.GetBytes(SaltKey)).GetBytes(32);

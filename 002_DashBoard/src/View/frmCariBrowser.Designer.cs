@@ -262,6 +262,7 @@ namespace DashBoard.View
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.KeyPreview = true;
             this.Name = "frmCariBrowser";
             this.Text = "Cari Hesaplar";
             this.Shown += new System.EventHandler(this.frmCariBrowser_Shown);
