@@ -48,7 +48,6 @@ namespace DevExpress.XtraGrid
             grid.BackgroundColor = SystemColors.Window;
             // A right click focuses the row under the mouse, so the context menu acts on it.
             grid.CellMouseDown += OnGridCellMouseDown;
-            grid.CellPainting += OnGridCellPainting;
             Controls.Add(grid);
         }
 
@@ -216,22 +215,6 @@ namespace DevExpress.XtraGrid
                 grid.CurrentCell = grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
         }
 
-        /// <summary>Mono draws an "&" in cell text as a mnemonic prefix (hidden); cells holding one
-        /// get their text drawn without prefix handling.</summary>
-        private void OnGridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
-        {
-            string text = e.FormattedValue as string;
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || text == null || text.IndexOf('&') < 0)
-                return;
-            e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
-            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
-            Rectangle bounds = new Rectangle(e.CellBounds.X + 2, e.CellBounds.Y, e.CellBounds.Width - 4, e.CellBounds.Height - 1);
-            TextRenderer.DrawText(e.Graphics, text, e.CellStyle.Font, bounds,
-                selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
-                TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-            e.Handled = true;
-        }
-
         private static void WriteCell(XmlWriter w, object value, string styleId)
         {
             Start(w, "Cell");
@@ -253,7 +236,7 @@ namespace DevExpress.XtraGrid
                 }
                 Start(w, "Data");
                 Attr(w, "Type", type);
-                w.WriteString(XmlSafe(text));
+                w.WriteString(text);
                 w.WriteEndElement();
             }
             w.WriteEndElement();
@@ -274,33 +257,8 @@ namespace DevExpress.XtraGrid
 
         private static bool IsNumber(object value)
         {
-            if (value is double)
-                return !double.IsNaN((double)value) && !double.IsInfinity((double)value);
-            if (value is float)
-                return !float.IsNaN((float)value) && !float.IsInfinity((float)value);
             return value is int || value is long || value is short || value is byte || value is decimal
-                || value is uint || value is ulong || value is ushort || value is sbyte;
-        }
-
-        /// <summary>Drops the characters XML 1.0 cannot carry (control characters, lone
-        /// surrogates); the writer escapes the rest.</summary>
-        private static string XmlSafe(string text)
-        {
-            StringBuilder sb = new StringBuilder(text.Length);
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (char.IsHighSurrogate(c) && i + 1 < text.Length && char.IsLowSurrogate(text[i + 1]))
-                {
-                    sb.Append(c).Append(text[i + 1]);
-                    i++;
-                }
-                else if (c == '\t' || c == '\n' || c == '\r' || (c >= ' ' && c <= '\uD7FF') || (c >= '\uE000' && c <= '\uFFFD'))
-                {
-                    sb.Append(c);
-                }
-            }
-            return sb.ToString();
+                || value is double || value is float;
         }
     }
 
