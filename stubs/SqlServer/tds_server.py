@@ -23,7 +23,6 @@ import socket
 import socketserver
 import sqlite3
 import struct
-import sys
 import threading
 import uuid
 
@@ -151,7 +150,9 @@ def rewrite(t):
         if u == 'WITH' and tok_at(t, j) == '(' and tok_at(t, nxt(t, j)) == 'NOLOCK':
             del t[i:close_of(t, j) + 1]     # WITH(NOLOCK) -> nothing
             continue
-        if u == 'ISNULL' and tok_at(t, j) == '(':
+        if u.endswith(('CHAR', 'BINARY')) and tok_at(t, j) == '(' and tok_at(t, nxt(t, j)) == 'MAX':
+            del t[j:close_of(t, j) + 1]     # NVARCHAR(MAX), VARBINARY(MAX) -> NVARCHAR, VARBINARY
+        elif u == 'ISNULL' and tok_at(t, j) == '(':
             t[i] = 'IFNULL'
         elif u == 'SCOPE_IDENTITY' and tok_at(t, j) == '(':
             t[i] = 'last_insert_rowid'
@@ -179,11 +180,11 @@ def rewrite(t):
                 end = close_of(t, n) if t[n] == '(' else n
                 count = t[n:end + 1]
                 del t[k:end + 1]
-                depth, e = 0, i                 # end of this SELECT: ')' closing its level
-                while e < len(t) and depth >= 0:
+                e, depth = i, 0                 # end of this SELECT: the end, or the ')' closing it
+                while e < len(t) and depth + (t[e] == '(') - (t[e] == ')') >= 0:
                     depth += (t[e] == '(') - (t[e] == ')')
                     e += 1
-                t[e - 1 if depth < 0 else e:e - 1 if depth < 0 else e] = [' ', 'LIMIT', ' '] + count
+                t[e:e] = [' ', 'LIMIT', ' '] + count
         i += 1
     for i, tok in enumerate(t):             # '+' between strings -> '||'
         if tok == '+' and (texty(t, prv(t, i), True) or texty(t, nxt(t, i), False)):
@@ -487,6 +488,13 @@ def read_value(d, pos):
         if raw is None or t in (0xA5, 0xAD):
             return raw, pos
         return raw.decode('utf-16-le' if t in (0xE7, 0xEF) else 'cp1252', 'replace'), pos
+    if t in (0x63, 0x23, 0x22):                             # ntext, text, image (long @stmt)
+        pos += 4 + (5 if t != 0x22 else 0)
+        n = struct.unpack_from('<i', d, pos)[0]
+        raw, pos = (None, pos + 4) if n < 0 else (d[pos + 4:pos + 4 + n], pos + 4 + n)
+        if raw is None or t == 0x22:
+            return raw, pos
+        return raw.decode('utf-16-le' if t == 0x63 else 'cp1252', 'replace'), pos
     if t in (0x6A, 0x6C):                                   # decimal/numeric
         scale = d[pos + 2]
         pos += 3
@@ -503,7 +511,7 @@ def read_value(d, pos):
     if n == 0:
         return None, pos
     if t == 0x26:
-        return int.from_bytes(raw, 'little', signed=True), pos
+        return int.from_bytes(raw, 'little', signed=n != 1), pos   # tinyint is unsigned
     if t == 0x68:
         return int(raw[0] != 0), pos
     if t == 0x6D:
@@ -728,7 +736,7 @@ def main():
     db.execute('PRAGMA journal_mode=WAL')                   # readers do not wait for a writer
     if args.schema:
         with open(args.schema, encoding='utf-8') as f:
-            db.executescript(f.read())
+            db.executescript(';\n'.join(translate(f.read())) + ';')
     load_names(db)
     db.close()
     server = Server(('127.0.0.1', args.port), Connection)
