@@ -17,8 +17,11 @@ smtp=$!
 sleep 2
 
 out=tests/bin/Debug/net48
+# The runner is copied beside the tests and runs them in its own process and app domain, with their config
+# file, so that the code under test sees a real entry assembly and start-up folder.
 cp -f "$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')"xunit.runner.console/2.9.3/tools/net48/* "$out/"
-(cd "$out" && timeout 1200 xvfb-run -a mono xunit.console.exe Tests.dll -parallel none -xml "$work/results.xml")
+cp -f "$out/Tests.dll.config" "$out/xunit.console.exe.config"
+(cd "$out" && timeout 1200 xvfb-run -a mono xunit.console.exe Tests.dll -noappdomain -parallel none -xml "$work/results.xml")
 rc=$?
 kill $sql $smtp 2>/dev/null
 if [ -f "$work/results.xml" ]; then

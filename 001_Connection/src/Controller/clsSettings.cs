@@ -42,7 +42,7 @@ namespace Connection.Controller
             {
                 return clsLicence.GetVolumeSerial();
             }
-            catch (DllNotFoundException)
+            catch (TypeLoadException)
             {
                 // No kernel32 outside Windows: the volume has no serial to tell.
                 return "";
