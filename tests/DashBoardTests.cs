@@ -15,9 +15,14 @@ namespace Tests
     {
         private readonly clsMain cMain;
 
+        private static string DataFile
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WServiceData.xml"); }
+        }
+
         public DashBoardTests()
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WServiceData.xml"));
+            File.Delete(DataFile);
             cMain = new clsMain();
         }
 
@@ -157,6 +162,81 @@ namespace Tests
 
             Assert.Equal(1, dLeft);
             Assert.Empty(cMain.CariGetir(id).Rows);
+        }
+
+        [Fact]
+        public void CustomerSave_RefusesADuplicateCodeWithTheServicesMessage()
+        {
+            AddCari("C001");
+            string strMessage;
+
+            Assert.False(cMain.CariHesapSave(-1, "C001", "Başka", "", "", "", "", "", "", "", "", out strMessage));
+            Assert.NotEqual("", strMessage);
+            Assert.Single(cMain.CariHesaplariListele().Rows);
+        }
+
+        [Fact]
+        public void ConnectionSettings_AreSavedEncryptedAndReadBack()
+        {
+            Assert.True(cMain.SaveConfigSettings("sa", "gizli", 1));
+
+            DataRow dr = cMain.GetConfigSettings(1).Rows[0];
+            Assert.NotEqual("gizli", dr["PASSWORD"]);
+            Assert.Equal("sa", Connection.Utils.cSettings.Decrypt(dr["USER_NAME"].ToString()));
+            Assert.Equal("gizli", Connection.Utils.cSettings.Decrypt(dr["PASSWORD"].ToString()));
+        }
+
+        [Fact]
+        public void Applications_TheirVersionsAndModules_AreSavedListedAndRemoved_AndARefusedSaveIsTold()
+        {
+            Assert.True(cMain.UygulamaKaydet(-1, "1.0", "STOK", "Stok Takip", "/opt/stok"));
+            int dApp = Convert.ToInt32(cMain.UygulamalariListele().Rows[0]["LOGICALREF"]);
+            Assert.Equal("Stok Takip", cMain.UygulamaGetir(dApp).Rows[0]["APP_DESC"]);
+
+            Assert.True(cMain.UygulamaVersiyonKaydet(dApp, -1, "1.1", "Düzeltmeler"));
+            int dVersion = Convert.ToInt32(cMain.UygulamaVersiyonListesi(dApp).Rows[0]["LOGICALREF"]);
+            Assert.Equal("1.1", cMain.UygulamaVersiyonGetir(dApp, dVersion).Rows[0]["VERSION"]);
+            Assert.True(cMain.ModulKaydet(-1, dApp, 3, "Sayım"));
+            int dModul = Convert.ToInt32(cMain.ModulleriListele().Rows[0]["LOGICALREF"]);
+            Assert.Equal("Sayım", cMain.ModulGetir(dModul).Rows[0]["MODUL_NAME"]);
+
+            bool blSaved = true;
+            Ui.Run(() => blSaved = cMain.UygulamaKaydet(-1, "2.0", "STOK", "", ""), Ui.MessageBox(null));
+            Assert.False(blSaved);
+
+            Assert.True(cMain.UygulamaVersiyonCikar(dApp, dVersion));
+            Assert.Empty(cMain.UygulamaVersiyonListesi(dApp).Rows);
+            Assert.True(cMain.ModulCikar(dModul));
+            Assert.True(cMain.UygulamaCikar(dApp));
+            Assert.Empty(cMain.UygulamalariListele().Rows);
+        }
+
+        [Fact]
+        public void Licences_MoveBetweenLicensedAndUnlicensed_AndGoWithTheirModuleAndTerminalLicences()
+        {
+            cMain.SaveConfigSettings("sa", "gizli", 1);
+            var ds = new DataSet();
+            ds.ReadXml(DataFile);
+            ds.Tables["LICENCES"].Rows.Add(1, "12.34", 1, "1234202612130001", false, false);
+            ds.Tables["MODUL_LICENCES"].Rows.Add(1, 1, 1, false);
+            ds.Tables["TERMINAL_LICENCES"].Rows.Add(1, 1, "PC1", "", false);
+            ds.WriteXml(DataFile, XmlWriteMode.WriteSchema);
+
+            Assert.Single(cMain.LisanssizUygulamalariListele().Rows);
+            Assert.True(cMain.LisansIslem(1, clsMain.LisansTipi.LisansliUygulamalar));
+            Assert.Single(cMain.LisansliUygulamalariListele().Rows);
+            Assert.Empty(cMain.LisanssizUygulamalariListele().Rows);
+            Assert.True(cMain.LisansTerminalKontrol(1));
+            Assert.True(cMain.ModulLisansIslem(1, clsMain.LisansTipi.LisansliUygulamalar));
+            Assert.Equal(true, cMain.ModulLisanslariniListele(1).Rows[0]["LICENSED"]);
+            Assert.True(cMain.TerminalLisansIslem(1, clsMain.LisansTipi.LisansliUygulamalar));
+            Assert.Equal(true, cMain.TerminalLisanslari(1).Rows[0]["LICENSED"]);
+            Assert.True(cMain.TerminalLisansCikar(1));
+            Assert.Empty(cMain.TerminalLisanslari(1).Rows);
+
+            Assert.True(cMain.LisansCikar(1));
+            Assert.Empty(cMain.ModulLisanslariniListele(1).Rows);
+            Assert.False(cMain.ModulLisansCikar(1));
         }
     }
 }
