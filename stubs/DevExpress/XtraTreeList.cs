@@ -131,20 +131,11 @@ namespace DevExpress.XtraTreeList
                         byKey.Add(key, node);
                 }
 
-                // A parent link that would close a loop is dropped, so every row is shown.
-                Dictionary<TreeListNode, TreeListNode> parentOf = new Dictionary<TreeListNode, TreeListNode>();
                 foreach (TreeListNode node in nodes)
                 {
                     TreeListNode parent;
                     string parentKey = KeyText(DataItems.GetValue(node.Item, ParentFieldName));
-                    if (parentKey != null && byKey.TryGetValue(parentKey, out parent) && !IsInChain(node, parent, parentOf))
-                        parentOf.Add(node, parent);
-                }
-
-                foreach (TreeListNode node in nodes)
-                {
-                    TreeListNode parent;
-                    if (parentOf.TryGetValue(node, out parent))
+                    if (parentKey != null && byKey.TryGetValue(parentKey, out parent))
                         parent.TreeNode.Nodes.Add(node.TreeNode);
                     else
                         tree.Nodes.Add(node.TreeNode);
@@ -163,19 +154,6 @@ namespace DevExpress.XtraTreeList
         internal TreeListColumn ColumnAt(int index)
         {
             return columns.Items[index];
-        }
-
-        /// <summary>Whether node is start or one of start's ancestors.</summary>
-        private static bool IsInChain(TreeListNode node, TreeListNode start, Dictionary<TreeListNode, TreeListNode> parentOf)
-        {
-            for (TreeListNode n = start; n != null; )
-            {
-                if (n == node)
-                    return true;
-                if (!parentOf.TryGetValue(n, out n))
-                    n = null;
-            }
-            return false;
         }
 
         /// <summary>A key value as text, so that keys of different number types still match; null
