@@ -82,7 +82,7 @@ namespace Connection.WService
             try
             {
                 if (strSessionKey == "" || strKey != strSessionKey) return null;
-                return FindByName(Load().Tables["APPS"], strAppName, -1);
+                return FindByName(Load().Tables["APPS"], "APP_NAME", strAppName, -1);
             }
             catch { return null; }
         }
@@ -138,12 +138,11 @@ namespace Connection.WService
             DataTable t = ds.Tables["CARI"];
             DataRow row = dCariRef == -1 ? null : Find(t, dCariRef);
             if (dCariRef != -1 && row == null) { strMessage = "Cari hesap bulunamadı."; return false; }
-            foreach (DataRow r in t.Rows)
-                if (r != row && string.Equals(Str(r, "CODE").Trim(), strCode, StringComparison.OrdinalIgnoreCase))
-                {
-                    strMessage = "Bu cari kodu başka bir cari hesapta kullanılıyor: " + strCode;
-                    return false;
-                }
+            if (FindByName(t, "CODE", strCode, row == null ? -1 : dCariRef) != null)
+            {
+                strMessage = "Bu cari kodu başka bir cari hesapta kullanılıyor: " + strCode;
+                return false;
+            }
 
             if (row == null) row = AddRow(t);
             row["CODE"] = strCode;
@@ -181,7 +180,7 @@ namespace Connection.WService
             bool blNew = dUygulamaRef == -1 || dUygulamaRef == 0;
             DataRow row = blNew ? null : Find(t, dUygulamaRef);
             if (!blNew && row == null) { strMessage = "Uygulama bulunamadı."; return false; }
-            if (FindByName(t, strName, blNew ? -1 : dUygulamaRef) != null)
+            if (FindByName(t, "APP_NAME", strName, blNew ? -1 : dUygulamaRef) != null)
             {
                 strMessage = "Bu uygulama adı başka bir uygulamada kullanılıyor: " + strName;
                 return false;
@@ -388,13 +387,13 @@ namespace Connection.WService
             return null;
         }
 
-        /// <summary>The application named so (trimmed, case ignored), other than dExceptRef.</summary>
-        private static DataRow FindByName(DataTable t, string strName, int dExceptRef)
+        /// <summary>The row whose strColumn holds the name (trimmed, case ignored), other than dExceptRef.</summary>
+        private static DataRow FindByName(DataTable t, string strColumn, string strName, int dExceptRef)
         {
             string strWanted = (strName ?? "").Trim();
             if (strWanted == "") return null;
             foreach (DataRow row in t.Rows)
-                if (Int(row, "LOGICALREF") != dExceptRef && string.Equals(Str(row, "APP_NAME").Trim(), strWanted, StringComparison.OrdinalIgnoreCase))
+                if (Int(row, "LOGICALREF") != dExceptRef && string.Equals(Str(row, strColumn).Trim(), strWanted, StringComparison.OrdinalIgnoreCase))
                     return row;
             return null;
         }
