@@ -84,10 +84,13 @@ namespace Tests
             Assert.False(cDesigner.LoadMessages());
             Assert.Contains("TRPApp.cfg", cDesigner.strErrorMsg);
 
+            cDesigner.lstAppMessage.Add(new clsAppMessage(11, "Kayıt tamam"));
+            cDesigner.lstAppMessage.Add(new clsAppMessage(12, "Stok yetersiz"));
             Assert.True(cDesigner.SaveMessages());
-            Assert.Contains("1 = Test1", File.ReadAllText("TRPApp.cfg"));
-            Assert.True(cDesigner.LoadMessages());
-            Assert.Equal("Test1", cDesigner.lstAppMessage.Single(m => m.ID == 1).Message);
+
+            var cLoaded = new clsAppDesigner();
+            Assert.True(cLoaded.LoadMessages());
+            Assert.Equal(new[] { "11 Kayıt tamam", "12 Stok yetersiz" }, cLoaded.lstAppMessage.Select(m => m.ID + " " + m.Message));
         }
 
         [Fact]

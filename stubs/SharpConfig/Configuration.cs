@@ -2,6 +2,7 @@
 // clsAppDesigner): only the members they call. A configuration is plain text, "[Section]" lines
 // followed by "Name = Value" lines; what Save writes, LoadFromFile reads back.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -64,7 +65,7 @@ namespace SharpConfig
         }
     }
 
-    public class Section
+    public class Section : IEnumerable<Setting>
     {
         internal readonly List<Setting> Settings = new List<Setting>();
 
@@ -90,6 +91,16 @@ namespace SharpConfig
                 }
                 return setting;
             }
+        }
+
+        public IEnumerator<Setting> GetEnumerator()
+        {
+            return Settings.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 

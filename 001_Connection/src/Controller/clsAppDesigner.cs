@@ -1,3 +1,4 @@
+using Connection.Utils;
 using SharpConfig;
 using System;
 using System.ComponentModel;
@@ -55,7 +56,8 @@ namespace Connection.Controller
 
                     Configuration cfg = Configuration.LoadFromFile(strFileName);
                     Section section = cfg["Language" + dLanguageID.ToString()];
-                    lstAppMessage.Add(new clsAppMessage(1, "Test1"));
+                    foreach (Setting setting in section)
+                        lstAppMessage.Add(new clsAppMessage(setting.Name.ToInt(), setting.GetValue<string>()));
                     result = true;
                 }
             }
@@ -87,8 +89,8 @@ namespace Connection.Controller
 
                 Section section = cfg["Language" + dLanguageID.ToString()];
 
-                section["1"].SetValue<string>("Test1");
-                section["2"].SetValue<string>("Test2");
+                foreach (clsAppMessage message in lstAppMessage)
+                    section[message.ID.ToString()].SetValue<string>(message.Message);
                 cfg.Save(strFileName);
                 result = true;
             }
