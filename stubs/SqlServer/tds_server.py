@@ -118,11 +118,11 @@ def open_of(t, j):
     raise ValueError('unbalanced parentheses')
 
 
-def split_args(t):
+def split_args(t, sep=','):
     args, cur, depth = [], [], 0
     for tok in t:
         depth += (tok == '(') - (tok == ')')
-        if tok == ',' and depth == 0:
+        if tok == sep and depth == 0:
             args.append(cur)
             cur = []
         else:
@@ -131,15 +131,7 @@ def split_args(t):
 
 
 def split_statements(tokens):
-    stmts, cur, depth = [], [], 0
-    for tok in tokens:
-        depth += (tok == '(') - (tok == ')')
-        if tok == ';' and depth == 0:
-            stmts.append(cur)
-            cur = []
-        else:
-            cur.append(tok)
-    return [s for s in stmts + [cur] if any(not x.isspace() for x in s)]
+    return [s for s in split_args(tokens, ';') if any(not x.isspace() for x in s)]
 
 
 def rewrite(t):
