@@ -128,6 +128,7 @@ namespace Tests
             string strMail = Directory.GetFiles(strMailDir, "*", SearchOption.AllDirectories).Select(File.ReadAllText).Single(m => m.Contains(strSubject));
             Assert.Contains("satis@example.com", strMail);
             Assert.Contains("rapor.txt", strMail);
+            using (new FileStream(strAttachment, FileMode.Open, FileAccess.Write, FileShare.None)) { }
         }
 
         [Fact]

@@ -89,8 +89,10 @@ namespace Tests
         public void Utils_LogsInAUserAndListsHisFirmsAndPeriods()
         {
             AddUser();
+            cSettings.cLogo = new clsLogo(cDB, "002", "05");
 
             Assert.True(cUtils.UserLogin("ali", "123", 1, 1, false, false));
+            Assert.Equal(new[] { 1, 1 }, new[] { cSettings.cLogo.Firm, cSettings.cLogo.Period });
             Assert.Equal("(001) Firma A", cSettings.LogoFirmDesc);
             Assert.Equal("(1)  (01.01.2026...31.12.2026)", cSettings.LogoPeriodDesc);
             Assert.Equal("ali", cUtils.GetTerminalUserName());
@@ -173,11 +175,12 @@ namespace Tests
         [Fact]
         public void StockSlip_SetFillsDefaultsAndSaveWritesFicheAndLine()
         {
-            Run("DELETE FROM LG_001_01_STFICHE; DELETE FROM LG_001_01_STLINE; DELETE FROM LG_001_ITEMS; DELETE FROM LG_001_ITMUNITA",
+            Run("DELETE FROM LG_001_01_STFICHE; DELETE FROM LG_001_01_STLINE; DELETE FROM LG_001_ITEMS; DELETE FROM LG_001_ITMUNITA; DELETE FROM LG_001_CLCARD",
+                "INSERT INTO LG_001_CLCARD (LOGICALREF, CODE, DEFINITION_, ACTIVE, CARDTYPE, PAYMENTREF) VALUES (10, 'C1', 'Cari Bir', 0, 1, 9)",
                 "INSERT INTO LG_001_ITEMS (LOGICALREF, CODE, NAME, ACTIVE, CARDTYPE, UNITSETREF, VAT) VALUES (30, 'M1', 'Malzeme', 0, 1, 5, 18)",
                 "INSERT INTO LG_001_ITMUNITA (ITEMREF, UNITLINEREF, CONVFACT1, CONVFACT2) VALUES (30, 32, 1, 12)");
 
-            var cFiche = new clsStFiche(cDB, cLogo, "LG_001_01_STFICHE") { TRCODE = 25, FICHENO = "F1", DATE_ = "2026-06-01", SOURCEINDEX = 2 };
+            var cFiche = new clsStFiche(cDB, cLogo, "LG_001_01_STFICHE") { TRCODE = 25, FICHENO = "F1", DATE_ = "2026-06-01", SOURCEINDEX = 2, CLIENTREF = 10 };
             Assert.True(cFiche.Set());
             int dFicheRef = cFiche.Save();
             Assert.True(dFicheRef > 0, cFiche.GetError());
@@ -189,6 +192,7 @@ namespace Tests
             DataRow drFiche = cDB.ExecuteDataTable("SELECT * FROM LG_001_01_STFICHE").Rows[0];
             Assert.Equal(4, Convert.ToInt32(drFiche["SOURCECOSTGRP"]));
             Assert.Equal(1, Convert.ToInt32(drFiche["REPORTRATE"]));
+            Assert.Equal(9, Convert.ToInt32(drFiche["PAYDEFREF"]));
             DataRow drLine = cDB.ExecuteDataTable("SELECT * FROM LG_001_01_STLINE").Rows[0];
             Assert.Equal(dFicheRef, Convert.ToInt32(drLine["STFICHEREF"]));
             Assert.Equal(120, Convert.ToDouble(drLine["UINFO2"]));
@@ -222,6 +226,7 @@ namespace Tests
             var cTrans = new clsSltrans(cDB, cLogo, "LG_001_01_SLTRANS") { ITEMREF = 30, UOMREF = 32, IOCODE = 4, AMOUNT = 10 };
             Assert.True(cTrans.Set(), cTrans.GetError());
             Assert.Equal(15.0, cTrans.UINFO2);
+            Assert.Null(cTrans.EXPDATE);
         }
 
         [Fact]

@@ -325,8 +325,8 @@ namespace Connection.Controller
 
         public string ReplaceTurkish(string strText)
         {
-            string[] TurkceKarakterler = { "ü", "Ü", "ı", "İ", "ö", "Ö", "ş", "Ş" };
-            string[] IslenmisKarakterler = { "u", "U", "i", "I", "o", "O", "s", "S" };
+            string[] TurkceKarakterler = { "ü", "Ü", "ı", "İ", "ö", "Ö", "ş", "Ş", "ç", "Ç", "ğ", "Ğ" };
+            string[] IslenmisKarakterler = { "u", "U", "i", "I", "o", "O", "s", "S", "c", "C", "g", "G" };
 
             for (int i = 0; i < TurkceKarakterler.Length; i++)
             {

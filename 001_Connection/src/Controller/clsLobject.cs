@@ -19,14 +19,14 @@ namespace Connection.Controller
                 int iVersion = Convert.ToInt32(doUnityApp.Version().Replace("Logo Objects", ""));
                 if (iVersion < 21200)
                 {
-                    if (doUnityApp.Login(strUserName, strPassword, dFirmNo, 0) == false)
+                    if (doUnityApp.Login(strUserName, strPassword, dFirmNo, dPeriodNo) == false)
                     {
                         throw new Exception("Logo Bağlantı Hatası! Detay : " + doUnityApp.GetLastError().ToString() + " " + doUnityApp.GetLastErrorString());
                     }
                 }
                 else
                 {
-                    if (doUnityApp.Login(strUserName, strPassword, dFirmNo, 0) == false)
+                    if (doUnityApp.Login(strUserName, strPassword, dFirmNo, dPeriodNo) == false)
                     {
                         throw new Exception("Logo Bağlantı Hatası! Detay : " + doUnityApp.GetLastError().ToString() + " " + doUnityApp.GetLastErrorString());
                     }

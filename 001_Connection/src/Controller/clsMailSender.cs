@@ -205,6 +205,8 @@ namespace Connection.Controller
         //Alternate view 삭제
         public void AlternateViewClear()
         {
+            foreach (AlternateView avRemoved in mailMain.AlternateViews)
+                avRemoved.Dispose();
             mailMain.AlternateViews.Clear();
         }
 
@@ -213,8 +215,14 @@ namespace Connection.Controller
         public void Send()
         {
             // Sends synchronously and blocks the caller until the server answers. Failures are
-            // thrown to the caller, not handled here.
+            // thrown to the caller, not handled here. Once sent, the message and the client are
+            // released; attachments and views are released first, which closes their files also
+            // under Mono, whose MailMessage.Dispose leaves them open.
             smtpClientMain.Send(mailMain);
+            mailMain.Attachments.Dispose();
+            mailMain.AlternateViews.Dispose();
+            mailMain.Dispose();
+            smtpClientMain.Dispose();
         }
     }
 }

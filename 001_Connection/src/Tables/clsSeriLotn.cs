@@ -69,20 +69,20 @@ namespace Connection.Tables
                 if (WFSTATUS == 0) WFSTATUS = 0;
                 if (ORGLOGOID == null) ORGLOGOID = "";
                 if (CAPIBLOCK_CREATEDBY == null) CAPIBLOCK_CREATEDBY = 0;
-                // Creation and modification stamps default to the same moment. Date and time parts
-                // are read from separate DateTime.Now calls, so a save at a second or day boundary
-                // can mix two moments.
-                if (CAPIBLOCK_CREADEDDATE == null) CAPIBLOCK_CREADEDDATE = cDatabase.ConvertToDateTime(System.DateTime.Now, "-");
+                // Creation and modification stamps default to the same moment, read once from the
+                // clock, so date and time parts always match.
+                System.DateTime dtNow = System.DateTime.Now;
+                if (CAPIBLOCK_CREADEDDATE == null) CAPIBLOCK_CREADEDDATE = cDatabase.ConvertToDateTime(dtNow, "-");
                 // Hour, minute and second are stored as strings, without zero padding: 9:05:03
                 // gives "9", "5", "3".
-                if (CAPIBLOCK_CREATEDHOUR == null) CAPIBLOCK_CREATEDHOUR = System.DateTime.Now.Hour.ToString();
-                if (CAPIBLOCK_CREATEDMIN == null) CAPIBLOCK_CREATEDMIN = System.DateTime.Now.Minute.ToString();
-                if (CAPIBLOCK_CREATEDSEC == null) CAPIBLOCK_CREATEDSEC = System.DateTime.Now.Second.ToString();
+                if (CAPIBLOCK_CREATEDHOUR == null) CAPIBLOCK_CREATEDHOUR = dtNow.Hour.ToString();
+                if (CAPIBLOCK_CREATEDMIN == null) CAPIBLOCK_CREATEDMIN = dtNow.Minute.ToString();
+                if (CAPIBLOCK_CREATEDSEC == null) CAPIBLOCK_CREATEDSEC = dtNow.Second.ToString();
                 if (CAPIBLOCK_MODIFIEDBY == null) CAPIBLOCK_MODIFIEDBY = 0;
-                if (CAPIBLOCK_MODIFIEDDATE == null) CAPIBLOCK_MODIFIEDDATE = cDatabase.ConvertToDateTime(System.DateTime.Now, "-");
-                if (CAPIBLOCK_MODIFIEDHOUR == null) CAPIBLOCK_MODIFIEDHOUR = System.DateTime.Now.Hour.ToString();
-                if (CAPIBLOCK_MODIFIEDMIN == null) CAPIBLOCK_MODIFIEDMIN = System.DateTime.Now.Minute.ToString();
-                if (CAPIBLOCK_MODIFIEDSEC == null) CAPIBLOCK_MODIFIEDSEC = System.DateTime.Now.Second.ToString();
+                if (CAPIBLOCK_MODIFIEDDATE == null) CAPIBLOCK_MODIFIEDDATE = cDatabase.ConvertToDateTime(dtNow, "-");
+                if (CAPIBLOCK_MODIFIEDHOUR == null) CAPIBLOCK_MODIFIEDHOUR = dtNow.Hour.ToString();
+                if (CAPIBLOCK_MODIFIEDMIN == null) CAPIBLOCK_MODIFIEDMIN = dtNow.Minute.ToString();
+                if (CAPIBLOCK_MODIFIEDSEC == null) CAPIBLOCK_MODIFIEDSEC = dtNow.Second.ToString();
                 if (VARIANTREF == 0) VARIANTREF = 0;
                 // All defaults are filled before the lookup so it always sees a concrete ITEMREF
                 // and CODE.

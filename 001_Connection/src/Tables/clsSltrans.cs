@@ -154,9 +154,8 @@ namespace Connection.Tables
                 if (UINFO6 == null) UINFO6 = 0;
                 if (UINFO7 == null) UINFO7 = 0;
                 if (UINFO8 == null) UINFO8 = 0;
-                // A missing expiry date becomes today, not blank, so the lot reads as expiring on
-                // the day of entry.
-                if (EXPDATE == null) EXPDATE = cDatabase.ConvertToDate(System.DateTime.Today, "-");
+                // A missing expiry date stays empty, so the lot is written with no expiry.
+                if (EXPDATE == null) EXPDATE = null;
                 if (RATESCORE == null) RATESCORE = 0;
                 if (CANCELLED == null) CANCELLED = 0;
                 if (OUTCOST == null) OUTCOST = 0;

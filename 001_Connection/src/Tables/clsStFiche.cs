@@ -368,7 +368,7 @@ namespace Connection.Tables
                 // of aborting Set.
                 try
                 {
-                    if (PAYDEFREF == null) PAYDEFREF = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT PAYMENTREF FROM  " + cLogo.CLCARD + " WHERE LOGICALREF = " + CLIENTREF.ToString() ?? ""));
+                    if (PAYDEFREF == 0) PAYDEFREF = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT PAYMENTREF FROM  " + cLogo.CLCARD + " WHERE LOGICALREF = " + CLIENTREF.ToString() ?? ""));
                  }
                 catch
                 {
@@ -378,20 +378,20 @@ namespace Connection.Tables
                 if (FICHECNT == null) FICHECNT = 0;
                 if (ACCFICHEREF == null) ACCFICHEREF = 0;
                 if (CAPIBLOCK_CREATEDBY == null) CAPIBLOCK_CREATEDBY = 0;
-                // Each part of the creation time reads the clock separately. A call that crosses a
-                // boundary can mix two moments: 10:59:59.999 gives hour "10", then the minute and
-                // second come from 11:00:00. Hour, minute and second are stored as strings.
-                if (CAPIBLOCK_CREADEDDATE == null) CAPIBLOCK_CREADEDDATE = cDatabase.ConvertToDateTime(System.DateTime.Now, "-");
-                if (CAPIBLOCK_CREATEDHOUR == null) CAPIBLOCK_CREATEDHOUR = System.DateTime.Now.Hour.ToString();
-                if (CAPIBLOCK_CREATEDMIN == null) CAPIBLOCK_CREATEDMIN = System.DateTime.Now.Minute.ToString();
-                if (CAPIBLOCK_CREATEDSEC == null) CAPIBLOCK_CREATEDSEC = System.DateTime.Now.Second.ToString();
+                // Every part of the creation time comes from one clock read, so date, hour, minute
+                // and second tell the same moment. Hour, minute and second are stored as strings.
+                System.DateTime dtNow = System.DateTime.Now;
+                if (CAPIBLOCK_CREADEDDATE == null) CAPIBLOCK_CREADEDDATE = cDatabase.ConvertToDateTime(dtNow, "-");
+                if (CAPIBLOCK_CREATEDHOUR == null) CAPIBLOCK_CREATEDHOUR = dtNow.Hour.ToString();
+                if (CAPIBLOCK_CREATEDMIN == null) CAPIBLOCK_CREATEDMIN = dtNow.Minute.ToString();
+                if (CAPIBLOCK_CREATEDSEC == null) CAPIBLOCK_CREATEDSEC = dtNow.Second.ToString();
                 if (CAPIBLOCK_MODIFIEDBY == null) CAPIBLOCK_MODIFIEDBY = 0;
                 // When both blocks are empty, the modified time is set the same way as the
                 // creation time, so a new record starts with matching values.
-                if (CAPIBLOCK_MODIFIEDDATE == null) CAPIBLOCK_MODIFIEDDATE = cDatabase.ConvertToDateTime(System.DateTime.Now, "-");
-                if (CAPIBLOCK_MODIFIEDHOUR == null) CAPIBLOCK_MODIFIEDHOUR = System.DateTime.Now.Hour.ToString();
-                if (CAPIBLOCK_MODIFIEDMIN == null) CAPIBLOCK_MODIFIEDMIN = System.DateTime.Now.Minute.ToString();
-                if (CAPIBLOCK_MODIFIEDSEC == null) CAPIBLOCK_MODIFIEDSEC = System.DateTime.Now.Second.ToString();
+                if (CAPIBLOCK_MODIFIEDDATE == null) CAPIBLOCK_MODIFIEDDATE = cDatabase.ConvertToDateTime(dtNow, "-");
+                if (CAPIBLOCK_MODIFIEDHOUR == null) CAPIBLOCK_MODIFIEDHOUR = dtNow.Hour.ToString();
+                if (CAPIBLOCK_MODIFIEDMIN == null) CAPIBLOCK_MODIFIEDMIN = dtNow.Minute.ToString();
+                if (CAPIBLOCK_MODIFIEDSEC == null) CAPIBLOCK_MODIFIEDSEC = dtNow.Second.ToString();
                 if (SALESMANREF == null) SALESMANREF = 0;
                 if (CANCELLEDACC == null) CANCELLEDACC = 0;
                 if (SHPTYPCOD == null) SHPTYPCOD = "";

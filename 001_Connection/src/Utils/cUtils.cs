@@ -298,6 +298,8 @@ namespace Connection.Utils
                         }
                         else
                         {
+                            cSettings.cLogo = new clsLogo(cDB, dFirmNo.ToString("000"), dDonemNo.ToString("00"));
+                            cSettings._DBName = cSettings.cLogo.FirmDbName.ToString().Replace("[", "").Replace("]", "");
                             blnReturn = true;
                         }
                         #endregion
