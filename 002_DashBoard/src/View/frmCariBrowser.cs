@@ -71,6 +71,7 @@ namespace DashBoard.View
             // dialog result.
             frmCariHesapKarti frmFirmaKart = new frmCariHesapKarti(cMain, -1);
             frmFirmaKart.ShowDialog();
+            frmFirmaKart.Dispose();
             Yenile();
         }
 
@@ -83,6 +84,7 @@ namespace DashBoard.View
             {
                 frmCariHesapKarti frmFirmaKart = new frmCariHesapKarti(cMain, id);
                 frmFirmaKart.ShowDialog();
+                frmFirmaKart.Dispose();
                 Yenile();
             }
         }
