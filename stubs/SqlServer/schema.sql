@@ -1,7 +1,7 @@
 -- Stand-in database schema for Microsoft SQL Server (the Logo ERP database) for this project's
 -- tests and example: SQLite DDL, read by stubs/SqlServer/tds_server.py (--schema), which serves it
 -- over TDS on loopback and hands every statement to SQLite. It is NOT the real ERP schema: only the
--- tables and columns that the SQL in 001_Connection/src reads or writes, named as clsLogo names them
+-- tables and columns that the SQL in Connection reads or writes, named as clsLogo names them
 -- for firm 001 and period 01. The SQL Server type names (INT, SMALLINT, FLOAT, NVARCHAR(n), DATETIME,
 -- VARBINARY(MAX), BIT) tell the server how to type result columns; a column name has the same type
 -- in every table. LOGICALREF is auto-numbered (INTEGER PRIMARY KEY). Dates are stored as text
