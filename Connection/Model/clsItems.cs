@@ -139,7 +139,7 @@ namespace Connection.Model
             "         " + cLogo.ITEMS + " ITEMS WITH(NOLOCK) ON UNITSETL.UNITSETREF = ITEMS.UNITSETREF \n";
 
             if (strCode != "")
-                sSQL += "WHERE    ITEMS.CODE = '" + SqlEscape(Convert.ToString(strCode)) + "'";
+                sSQL += "WHERE    ITEMS.CODE = '" + SqlEscape(strCode) + "'";
 
             sSQL += "\nORDER BY UNITSETL.LINENR ";
 
@@ -305,7 +305,7 @@ namespace Connection.Model
             "     " + cLogo.ITEMS + " ITEMS WITH(NOLOCK)\n" +
             "     INNER JOIN " + cLogo.UNITSETL + " UNITSETL WITH(NOLOCK) ON UNITSETL.UNITSETREF = ITEMS.UNITSETREF\n" +
             " WHERE \n" +
-            "     ITEMS.CODE = '" + SqlEscape(Convert.ToString(strCode)) + "'\n" +
+            "     ITEMS.CODE = '" + SqlEscape(strCode) + "'\n" +
             "     AND UNITSETL.MAINUNIT = 1";
 
             return Convert.ToInt32(cDatabase.ExecuteDataCell(strSorgu));
@@ -413,7 +413,7 @@ namespace Connection.Model
         public string GetItemUnitSetCode(string strItemCode)
         {
 
-            return cDatabase.ExecuteDataCell("SELECT CODE FROM " + cLogo.UNITSETF + " WITH(NOLOCK) WHERE LOGICALREF = (SELECT UNITSETREF FROM " + cLogo.ITEMS + " WITH(NOLOCK) WHERE CODE = '" + SqlEscape(Convert.ToString(strItemCode)) + "')");
+            return cDatabase.ExecuteDataCell("SELECT CODE FROM " + cLogo.UNITSETF + " WITH(NOLOCK) WHERE LOGICALREF = (SELECT UNITSETREF FROM " + cLogo.ITEMS + " WITH(NOLOCK) WHERE CODE = '" + SqlEscape(strItemCode) + "')");
 
         }
 
@@ -432,7 +432,7 @@ namespace Connection.Model
         public string GetItemSeriLotnName(string strCode, int dItemRef, SeriLotnType cType = SeriLotnType.Lotn)
         {
 
-            return cDatabase.ExecuteDataCell("SELECT NAME FROM " + cLogo.SERILOTN + " WITH(NOLOCK) WHERE CODE = '" + SqlEscape(Convert.ToString(strCode)) + "' AND ITEMREF = " + Convert.ToString(dItemRef) + " AND SLTYPE = " + (int)cType);
+            return cDatabase.ExecuteDataCell("SELECT NAME FROM " + cLogo.SERILOTN + " WITH(NOLOCK) WHERE CODE = '" + SqlEscape(strCode) + "' AND ITEMREF = " + Convert.ToString(dItemRef) + " AND SLTYPE = " + (int)cType);
         }
         
         public string GetItemMainUnitCode(int dItemRef)
@@ -462,7 +462,7 @@ namespace Connection.Model
             "     " + cLogo.ITEMS + " ITEMS WITH(NOLOCK)\n" +
             "     INNER JOIN " + cLogo.UNITSETL + " UNITSETL WITH(NOLOCK) ON UNITSETL.UNITSETREF = ITEMS.UNITSETREF\n" +
             " WHERE \n" +
-            "     ITEMS.CODE = '" + SqlEscape(Convert.ToString(strItemCode)) + "'\n" +
+            "     ITEMS.CODE = '" + SqlEscape(strItemCode) + "'\n" +
             "     AND UNITSETL.MAINUNIT = 1";
 
             return cDatabase.ExecuteDataCell(strSorgu);

@@ -321,7 +321,7 @@ namespace Connection.Tables
                 // Because SOURCEINDEX was defaulted just above, this lookup always runs when
                 // SOURCECOSTGRP is empty. If the value can't be converted to an int, the outer
                 // catch ends Set with false.
-                if (SOURCEINDEX != null) if (SOURCECOSTGRP == null) SOURCECOSTGRP = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT COSTGRP FROM " + cLogo.CAPIWHOUSE + " WHERE FIRMNR = " + cLogo.Firm + " AND NR = " + SOURCEINDEX.ToString() ?? ""));
+                if (SOURCEINDEX != null) if (SOURCECOSTGRP == null) SOURCECOSTGRP = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT COSTGRP FROM " + cLogo.CAPIWHOUSE + " WHERE FIRMNR = " + cLogo.Firm + " AND NR = " + SOURCEINDEX.ToString()));
                 if (DESTTYPE == null) DESTTYPE = 0;
                 // DESTINDEX must be defaulted before DESTCOSTGRP is looked up, just as on the
                 // source side.
@@ -330,7 +330,7 @@ namespace Connection.Tables
                 if (DESTPOLNREF == null) DESTPOLNREF = 0;
                 // The same warehouse cost group lookup as for the source, keyed by DESTINDEX. A
                 // failure here also aborts Set through the outer catch.
-                if (DESTINDEX != null) if (DESTCOSTGRP == null) DESTCOSTGRP = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT COSTGRP FROM " + cLogo.CAPIWHOUSE + " WHERE FIRMNR = " + cLogo.Firm + " AND NR = " + DESTINDEX.ToString() ?? ""));
+                if (DESTINDEX != null) if (DESTCOSTGRP == null) DESTCOSTGRP = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT COSTGRP FROM " + cLogo.CAPIWHOUSE + " WHERE FIRMNR = " + cLogo.Firm + " AND NR = " + DESTINDEX.ToString()));
                 if (FACTORYNR == null) FACTORYNR = 0;
                 if (BRANCH == null) BRANCH = 0;
                 if (DEPARTMENT == null) DEPARTMENT = 0;
@@ -368,7 +368,7 @@ namespace Connection.Tables
                 // of aborting Set.
                 try
                 {
-                    if (PAYDEFREF == 0) PAYDEFREF = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT PAYMENTREF FROM  " + cLogo.CLCARD + " WHERE LOGICALREF = " + CLIENTREF.ToString() ?? ""));
+                    if (PAYDEFREF == 0) PAYDEFREF = Convert.ToInt32(cDatabase.ExecuteDataCell("SELECT PAYMENTREF FROM  " + cLogo.CLCARD + " WHERE LOGICALREF = " + CLIENTREF.ToString()));
                  }
                 catch
                 {
@@ -407,7 +407,7 @@ namespace Connection.Tables
                     // MAX over zero rows still yields one NULL row, and ISNULL turns it into an
                     // empty string. A client with no card row therefore gives "" rather than no
                     // result.
-                    if (TRADINGGRP == null) TRADINGGRP = cDatabase.ExecuteDataCell("SELECT ISNULL(MAX(TRADINGGRP),'') FROM  " + cLogo.CLCARD + " WHERE LOGICALREF = " + CLIENTREF.ToString() ?? "");
+                    if (TRADINGGRP == null) TRADINGGRP = cDatabase.ExecuteDataCell("SELECT ISNULL(MAX(TRADINGGRP),'') FROM  " + cLogo.CLCARD + " WHERE LOGICALREF = " + CLIENTREF.ToString());
                 }
                 catch
                 {

@@ -31,18 +31,18 @@ namespace Connection.Tables
 
                 for (int i = 0; i < Props.Length; i++)
                 {
-                    if (cDatabase.ExecuteDataTable("SELECT TOP 1 TABLE_CATALOG FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = '" + TableName + "' AND COLUMN_NAME = '" + Props[i].Name.ToString() + "'").Rows.Count > 0)
-                        vKolonlar.Add(Props[i].Name.ToString());
+                    if (cDatabase.ExecuteDataTable("SELECT TOP 1 TABLE_CATALOG FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = '" + TableName + "' AND COLUMN_NAME = '" + Props[i].Name + "'").Rows.Count > 0)
+                        vKolonlar.Add(Props[i].Name);
                 }
 
 
                 strSorgu = "INSERT INTO " + TableName + " (\n";
                 for (int i = 0; i < vKolonlar.Count; i++)
-                    strSorgu = strSorgu + vKolonlar[i].ToString() + ",\n";
+                    strSorgu = strSorgu + vKolonlar[i] + ",\n";
                 strSorgu = strSorgu.Remove(strSorgu.Length - 2, 1); //virgül kaldırılıyor
                 strSorgu = strSorgu + " ) VALUES ( \n";
                 for (int i = 0; i < vKolonlar.Count; i++)
-                    strSorgu = strSorgu + "@" + vKolonlar[i].ToString() + ",\n";
+                    strSorgu = strSorgu + "@" + vKolonlar[i] + ",\n";
                 strSorgu = strSorgu.Remove(strSorgu.Length - 2, 1); //virgül kaldırılıyor
                 strSorgu = strSorgu + ")";
                 strSorgu = strSorgu + "; SELECT SCOPE_IDENTITY()";
@@ -51,8 +51,8 @@ namespace Connection.Tables
 
                 for (int i = 0; i < vKolonlar.Count; i++)
                 {
-                    PropertyInfo vPro = GetType().GetProperty(vKolonlar[i].ToString());
-                    cmd.Parameters.AddWithValue(("@" + vKolonlar[i]) ?? "", vPro.GetValue(this, null) ?? DBNull.Value);
+                    PropertyInfo vPro = GetType().GetProperty(vKolonlar[i]);
+                    cmd.Parameters.AddWithValue("@" + vKolonlar[i], vPro.GetValue(this, null) ?? DBNull.Value);
                 }
 
                 DataTable vDonem = cDatabase.ExecuteDataTable("SELECT YEAR(BEGDATE) BEG_YEAR,YEAR(ENDDATE) END_YEAR FROM " + cLogo.CAPIPERIOD + " WHERE FIRMNR = " + cLogo.Firm + " AND NR = " + cLogo.Period + "");
@@ -66,7 +66,7 @@ namespace Connection.Tables
                 {
                     if (vKolonlar[i] == "DATE_")
                     {
-                        PropertyInfo vPro = GetType().GetProperty(vKolonlar[i].ToString());
+                        PropertyInfo vPro = GetType().GetProperty(vKolonlar[i]);
                         vTarih = Convert.ToDateTime(vPro.GetValue(this, null));
                         vTarihKontrol = true;
 

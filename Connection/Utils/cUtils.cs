@@ -282,7 +282,7 @@ namespace Connection.Utils
                             if (cDB.ExecuteDataTable(strSorgu).Rows.Count > 0)
                             {
                                 cSettings.cLogo = new clsLogo(cDB, dFirmNo.ToString("000"), dDonemNo.ToString("00"));
-                                cSettings._DBName = cSettings.cLogo.FirmDbName.ToString().Replace("[", "").Replace("]", "");
+                                cSettings._DBName = cSettings.cLogo.FirmDbName.Replace("[", "").Replace("]", "");
                                 blnReturn = true;
                             }
                             else
@@ -299,7 +299,7 @@ namespace Connection.Utils
                         else
                         {
                             cSettings.cLogo = new clsLogo(cDB, dFirmNo.ToString("000"), dDonemNo.ToString("00"));
-                            cSettings._DBName = cSettings.cLogo.FirmDbName.ToString().Replace("[", "").Replace("]", "");
+                            cSettings._DBName = cSettings.cLogo.FirmDbName.Replace("[", "").Replace("]", "");
                             blnReturn = true;
                         }
                         #endregion

@@ -59,7 +59,7 @@ namespace Connection.View
                     dtPeriyod = cUtils.GetFirmPeriodList(Convert.ToInt32(dr["NR"]));
                     foreach (System.Data.DataRow drP in dtPeriyod.Rows)
                     {
-                        strAciklama = strAciklama = "(" + Convert.ToInt32(drP["NR"]).ToString("00") + ") - (" + Convert.ToDateTime(drP["BEGDATE"]).ToShortDateString() + "..." + Convert.ToDateTime(drP["ENDDATE"]).ToShortDateString() + ")";
+                        strAciklama = "(" + Convert.ToInt32(drP["NR"]).ToString("00") + ") - (" + Convert.ToDateTime(drP["BEGDATE"]).ToShortDateString() + "..." + Convert.ToDateTime(drP["ENDDATE"]).ToShortDateString() + ")";
                         rw = dt.NewRow();
                         rw["ACIKLAMA"] = strAciklama;
                         rw["PARENT_REF"] = intFirmaRef;
