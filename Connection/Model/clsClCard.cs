@@ -181,27 +181,27 @@ namespace Connection.Model
         }
         public bool ExistClCard(long dClCardRef)
         {
-            bool strReturn = false;
+            bool isExist = false;
             using (DataTable tblTable = cDatabase.ExecuteDataTable("SELECT * FROM " + cLogo.CLCARD + " WITH(NOLOCK) WHERE LOGICALREF = " + dClCardRef))
             {
                 if (tblTable.Rows.Count > 0)
                 {
-                    strReturn = true;
+                    isExist = true;
                 }
             }
-            return strReturn;
+            return isExist;
         }
         public bool ExistClCard(string strCode)
         {
-            bool strReturn = false;
+            bool isExist = false;
             using (DataTable tblTable = cDatabase.ExecuteDataTable("SELECT * FROM " + cLogo.CLCARD + " WITH(NOLOCK) WHERE CODE = '" + SqlText(strCode) + "'"))
             {
                 if (tblTable.Rows.Count > 0)
                 {
-                    strReturn = true;
+                    isExist = true;
                 }
             }
-            return strReturn;
+            return isExist;
         }
         #endregion
     }

@@ -107,27 +107,27 @@ namespace Connection.Model
         }
         public bool ExistEmuhAcc(long dEmuhAccRef)
         {
-            bool strReturn = false;
+            bool isExist = false;
             using (DataTable tblTable = cDatabase.ExecuteDataTable("SELECT * FROM " + cLogo.EMUHACC + " WITH(NOLOCK) WHERE LOGICALREF = " + dEmuhAccRef))
             {
                 if (tblTable.Rows.Count > 0)
                 {
-                    strReturn = true;
+                    isExist = true;
                 }
             }
-            return strReturn;
+            return isExist;
         }
         public bool ExistEmuhAcc(string strCode)
         {
-            bool strReturn = false;
+            bool isExist = false;
             using (DataTable tblTable = cDatabase.ExecuteDataTable("SELECT * FROM " + cLogo.EMUHACC + " WITH(NOLOCK) WHERE CODE = '" + SqlText(strCode) + "'"))
             {
                 if (tblTable.Rows.Count > 0)
                 {
-                    strReturn = true;
+                    isExist = true;
                 }
             }
-            return strReturn;
+            return isExist;
         }
         #endregion
     }

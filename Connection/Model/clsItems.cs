@@ -95,21 +95,21 @@ namespace Connection.Model
         //İlgili Stok Karta ait kullanim yerleri alimi.
         public DataTable GetItemUnitList(int dItemRef, PlaceOfUse cPlaceOfUse)
         {
-            string sWher = "";
+            string sWhere = "";
             string sUnitPriority = "";
             if (cPlaceOfUse == PlaceOfUse.Malzeme_Yonetimi)
             {
-                sWher = " AND ITMUNITA.MTRLCLAS = 1";
+                sWhere = " AND ITMUNITA.MTRLCLAS = 1";
                 sUnitPriority = "ITMUNITA.MTRLPRIORITY";
             }
             if (cPlaceOfUse == PlaceOfUse.SatinAlma)
             {
-                sWher = " AND ITMUNITA.PURCHCLAS = 1";
+                sWhere = " AND ITMUNITA.PURCHCLAS = 1";
                 sUnitPriority = "ITMUNITA.PURCHPRIORTY";
             }
             if (cPlaceOfUse == PlaceOfUse.Satis_Dagitim)
             {
-                sWher = " AND ITMUNITA.SALESCLAS = 1";
+                sWhere = " AND ITMUNITA.SALESCLAS = 1";
                 sUnitPriority = "          ITMUNITA.SALESPRIORITY";
             }
 
@@ -123,7 +123,7 @@ namespace Connection.Model
             "       INNER JOIN " + cLogo.ITEMS + " ITEMS WITH(NOLOCK) ON ITEMS.UNITSETREF = UNITSETL.UNITSETREF\n" +
             "       INNER JOIN " + cLogo.ITMUNITA + " ITMUNITA WITH(NOLOCK) ON ITMUNITA.ITEMREF = ITEMS.LOGICALREF AND ITMUNITA.UNITLINEREF = UNITSETL.LOGICALREF\n" +
             "   WHERE\n" +
-            "       ITEMS.LOGICALREF = " + Convert.ToString(dItemRef) + " AND UNITSETL.CODE <> '' " + sWher + "\n" +
+            "       ITEMS.LOGICALREF = " + Convert.ToString(dItemRef) + " AND UNITSETL.CODE <> '' " + sWhere + "\n" +
             "   ORDER BY \n" +
             "   ITEMS.LOGICALREF, " + sUnitPriority;
 

@@ -154,11 +154,11 @@ namespace Connection.Utils
                 DataTable dt = cDB.ExecuteDataTable(strSorgu);
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dt1 in dt.Rows)
+                    foreach (DataRow dRow in dt.Rows)
                     {
-                        if (dt1[0].ToString() != "0")
+                        if (dRow[0].ToString() != "0")
                         {
-                            strFNo = dt1[0].ToString();
+                            strFNo = dRow[0].ToString();
                             break;
                         }
                     }
@@ -206,11 +206,11 @@ namespace Connection.Utils
                 DataTable dt = cDB.ExecuteDataTable(strSorgu);
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dt1 in dt.Rows)
+                    foreach (DataRow dRow in dt.Rows)
                     {
-                        if (dt1[0].ToString() != "0")
+                        if (dRow[0].ToString() != "0")
                         {
-                            strFNo = dt1[0].ToString();
+                            strFNo = dRow[0].ToString();
                             break;
                         }
                     }

@@ -85,13 +85,13 @@ namespace Connection.View
                 strFirmNo = trListNode.ParentNode.GetDisplayText(0);
                 // Holds the full firm label before the number is cut out.
                 strFirmaAd = strFirmNo;
-                // Keeps the first five characters, the "(NNN)" prefix built with format "000" on
-                // line 49, so "(007) - Name" gives "007". Changing that format breaks this.
+                // Keeps the first five characters, the "(NNN)" prefix built with format "000" in
+                // frmFirmaSecimi_Load, so "(007) - Name" gives "007". Changing that format breaks this.
                 strFirmNo = strFirmNo.Remove(5, (strFirmNo.Length - 5)).Replace("(", "").Replace(")", "").Trim();
 
                 strPeriodNo = trListNode.GetDisplayText(0);
-                // Keeps the four-character "(NN)" prefix from the "00" format on line 63, so "(03)
-                // - (...)" gives "03".
+                // Keeps the four-character "(NN)" prefix from the "00" format in frmFirmaSecimi_Load,
+                // so "(03) - (...)" gives "03".
                 strPeriodNo = strPeriodNo.Remove(4, (strPeriodNo.Length - 4)).Replace("(", "").Replace(")", "").Trim();
 
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
